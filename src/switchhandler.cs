@@ -109,7 +109,6 @@ public class switchhandler : MonoBehaviour {
         }
      timer -= Time.deltaTime;
        
-        timetext.text = timer.ToString("F0");
 		// Clamped so the display stops at "0" instead of going negative. F0 rounds, so 0.4 seconds
 		// also shows "0".
 		if (timer <= 0f)
@@ -117,6 +116,7 @@ public class switchhandler : MonoBehaviour {
             gameisover = true;
             timer = 0f;
 		}
+        timetext.text = timer.ToString("F0");
 	
 	}
     void OnTriggerEnter(Collider col)
