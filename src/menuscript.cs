@@ -39,8 +39,8 @@ public class menuscript : MonoBehaviour {
 
     public int unlock;
     /// <summary>
-    /// While true, Update calls play() every frame, which keeps the environment panel open and the
-    /// hud hidden.
+    /// When true, the next Update calls play() once, which opens the environment panel and hides
+    /// the hud, and then clears it.
     /// </summary>
     public static bool showlevel;
     public GameObject levelquitpanel;
@@ -154,6 +154,7 @@ public class menuscript : MonoBehaviour {
         }
         if (showlevel) {
             play();
+            showlevel = false;
         }
 
         // A value of 1 pauses all audio and 0 resumes it; any other value leaves the state

@@ -88,6 +88,7 @@ public class switchhandler : MonoBehaviour {
         switchbtn2.SetActive(false);
         // These statics outlive scene loads, so each level start must reset them.
         moveoppo = false;
+        trackcount = 0;
         gameisover = false;
         gameiswin =  false;
     }

@@ -126,12 +126,15 @@ public class GameTests {
     }
 
     [Fact]
-    public void ShowlevelKeepsTheEnvironmentsOpen() {
+    public void ShowlevelOpensTheEnvironmentsOnce() {
         menuscript.showlevel = true;
         var host = Menu(0);
         host.Step("wait 0.016");
         Shown(host, true, "environmentpanel");
         Shown(host, false, "hud");
+        host.Step("environment1");
+        Shown(host, true, "levelspanel1");
+        Shown(host, false, "environmentpanel");
     }
 
     [Fact]
