@@ -66,7 +66,7 @@ public class Host {
             scene.Add(obj);
             scripts.SendMessage("OnTriggerEnter", obj.AddComponent(typeof(Collider)));
         } else {
-            scripts.SendMessage(words[0], words.Length > 1 ? (object)int.Parse(words[1]) : null);
+            scripts.SendMessage(words[0], words.Length > 1 ? int.Parse(words[1]) : null);
         }
         if (Application.loadedLevel != loaded) LoadScene(Application.loadedLevel);
         scripts.SendMessage("Update");
