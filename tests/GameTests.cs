@@ -152,9 +152,8 @@ public class GameTests {
     [Fact]
     public void TrackTriggersCountMarkersAndSetFlags() {
         var host = Level(1);
-        int before = switchhandler.trackcount;
         host.Step("enter asd");
-        Assert.Equal(before + 1, switchhandler.trackcount);
+        Assert.Equal(1, switchhandler.trackcount);
         Shown(host, false, "asd");
         host.Step("enter removebarrier3");
         Assert.Equal(2, switchhandler.trackcount);
